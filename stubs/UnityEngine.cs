@@ -161,8 +161,7 @@ public static class Engine
     internal static void Call(Component c, string message, params object[] args)
     {
         var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        var type = c.GetType();
-        while (type.GetMethod(message, flags) == null && type.BaseType != null) type = type.BaseType;
-        type.GetMethod(message, flags)?.Invoke(c, args);
+        for (var type = c.GetType(); type != null; type = type.BaseType)
+            if (type.GetMethod(message, flags) is MethodInfo method) { method.Invoke(c, args); return; }
     }
 }
