@@ -147,7 +147,7 @@ public static class Engine
     public static void Frame(bool click = false)
     {
         Engine.click = click;
-        foreach (var m in Find<MonoBehaviour>(g => g.activeSelf))
+        foreach (var m in Object.FindObjectsOfType<MonoBehaviour>())
         {
             if (!m.started) Call(m, "Start");
             m.started = true;
