@@ -4,7 +4,7 @@ public class KillTimer : MonoBehaviour
 {
 
     void Start() {
-        Destroy(this, 10000);
+        Destroy(gameObject, 10000);
     }
     // Update is called once per frame
     void Update()

@@ -36,6 +36,7 @@ public static class UnityMath
 
 public class Object
 {
+    internal float? destroyedAt;
     public string name { get; set; }
 
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Component
@@ -46,7 +47,7 @@ public class Object
         return copy.GetComponent<T>();
     }
 
-    public static void Destroy(Object obj, float t) => ((Component)obj).destroyedAt = Time.time + t;
+    public static void Destroy(Object obj, float t) => obj.destroyedAt = Time.time + t;
     public static T[] FindObjectsOfType<T>() => Engine.Find<T>(g => g.activeSelf);
 }
 
@@ -72,7 +73,6 @@ public class GameObject : Object
 
 public class Component : Object
 {
-    internal float? destroyedAt;
     public GameObject gameObject { get; internal set; }
     public Transform transform => gameObject.transform;
     public string tag => gameObject.tag;
@@ -154,7 +154,7 @@ public static class Engine
             Call(m, "Update");
         }
         Time.time += Time.deltaTime;
-        scene.ForEach(g => g.components.RemoveAll(c => c.destroyedAt <= Time.time));
+        scene.RemoveAll(g => g.destroyedAt <= Time.time);
     }
 
     // By name, as Unity does, and private ones of a base class too.

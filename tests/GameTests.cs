@@ -79,15 +79,15 @@ public class GameTests
     }
 
     [Fact]
-    public void KillTimerRemovesItselfAfter10000Seconds()
+    public void KillTimerDestroysItsObjectAfter10000Seconds()
     {
         new Scene();
         Engine.Frame();
         var timer = Scene.Shots[0];
         Time.deltaTime = 9999;
         Engine.Frame();
-        Assert.Same(timer, timer.GetComponent<KillTimer>());
+        Assert.Contains(timer, Scene.Shots);
         Engine.Frame();
-        Assert.Null(timer.GetComponent<KillTimer>());
+        Assert.DoesNotContain(timer, Scene.Shots);
     }
 }
