@@ -43,7 +43,7 @@ public class GameTests
         Engine.Frame(true);
         s.Stay(s.Box);
         s.Stay(s.Thing);
-        Assert.Equal((s.Grab.transform, 8, 2, (Transform)null), (box.parent, s.Box.layer, Physics.ignored.Count, s.Thing.transform.parent));
+        Assert.Equal((s.Grab.transform, 8, 2, null), (box.parent, s.Box.layer, Physics.ignored.Count, s.Thing.transform.parent));
         Engine.Frame(true);
         Assert.Equal((null, 9950), (box.parent, box.GetComponent<Rigidbody>().velocity.Z));
         Engine.Frame(true);
