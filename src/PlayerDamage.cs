@@ -15,8 +15,8 @@ public class PlayerDamage : Damageable
 
     public override void takeDamage() {
         Debug.Log("OW!");
-        float volt = UnityEngine.Random.Range(volLowRange, volHighRange);
-        source.PlayOneShot(Hurt, volt);
+        float vol = UnityEngine.Random.Range(volLowRange, volHighRange);
+        source.PlayOneShot(Hurt, vol);
         if(--health <= 0) {
             Debug.Log("Game Over!");
             SceneManager.LoadScene("Scene_1");
